@@ -33,7 +33,7 @@ namespace CS_IFC_Export
         private bool bCSExportOK = false;
         private bool bExcludeExportOK = true;
         private List<ObjectReference> cAssemblyCount = new List<ObjectReference>();
-        private List<PartGroup> cPermutateBarcodeGroup = new List<PartGroup>();
+        private List<ObjectReference> cPermutateBarcodeGroup = new List<ObjectReference>();
         private static Tekla.Structures.Model.Model model;
         public static Tekla.Structures.Model.Model Model
         {
@@ -192,7 +192,7 @@ namespace CS_IFC_Export
                 // Fresh lists on every click, so counts from an earlier export never add to this
                 // one.
                 cAssemblyCount = new List<ObjectReference>();
-                cPermutateBarcodeGroup = new List<PartGroup>();
+                cPermutateBarcodeGroup = new List<ObjectReference>();
 
                 switch (this.comboBox_sorttype.SelectedIndex)
                 {
@@ -432,10 +432,10 @@ namespace CS_IFC_Export
 
         /// <summary>
         /// Same flow as GetAssembly, but for single parts. Only beams and contour plates are
-        /// grouped, by PARTPOS, and icount is used as the count of identical parts. Any other
+        /// grouped, by PARTPOS, and Revision is used as the count of identical parts. Any other
         /// object type is skipped.
         /// </summary>
-        private void GetPart(ModelObjectEnumerator _modelObjectEnumerator, List<PartGroup> cAssemblyCount, string exportPath)
+        private void GetPart(ModelObjectEnumerator _modelObjectEnumerator, List<ObjectReference> cAssemblyCount, string exportPath)
         {
             if (_modelObjectEnumerator.GetSize() > 0)
             {
@@ -462,10 +462,10 @@ namespace CS_IFC_Export
                         var bcountBarcodeGroup = false;
                         for (int i = 0; i < cAssemblyCount.Count; i++)
                         {
-                            if (cAssemblyCount[i].sname == barcodePos)
+                            if (cAssemblyCount[i].Name == barcodePos)
                             {
-                                PartGroup cNameCount = cAssemblyCount[i];
-                                cNameCount.icount = cNameCount.icount + 1;
+                                ObjectReference cNameCount = cAssemblyCount[i];
+                                cNameCount.Revision = cNameCount.Revision + 1;
                                 bcountBarcodeGroup = true;
                                 break;
                             }
@@ -473,7 +473,7 @@ namespace CS_IFC_Export
 
                         if (!bcountBarcodeGroup)
                         {
-                            cAssemblyCount.Add(new PartGroup(barcodePos, oPart.Identifier));
+                            cAssemblyCount.Add(new ObjectReference(barcodePos, oPart.Identifier));
                         }
                         bCSExportOK = true;
                         bExcludeExportOK = false;
@@ -487,7 +487,7 @@ namespace CS_IFC_Export
                 for (int i = 0; i < cAssemblyCount.Count; i++)
                 {
                     int iCount = 0;
-                    iCount = cAssemblyCount[i].icount;
+                    iCount = cAssemblyCount[i].Revision;
 
                     // The part instance reused below takes its type from the enumerator's last
                     // object. Its Identifier is then replaced with the group's stored identifier,
@@ -503,7 +503,7 @@ namespace CS_IFC_Export
                         oPart = _modelObjectEnumerator.Current as ContourPlate;
                     }
 
-                    oPart.Identifier = cAssemblyCount[i].partGUID;
+                    oPart.Identifier = cAssemblyCount[i].Identifier;
 
                     if (oPart != null)
                     {
