@@ -64,6 +64,8 @@ namespace CS_IFC_Export
             InitializeComponent();
             InitializeForm();
             CurrentModel = new Tekla.Structures.Model.Model();
+            // The file name generators read the model as Form1.Model.
+            Model = CurrentModel;
             if (CurrentModel.GetConnectionStatus())
             {
                 cS_CLocalization = new CSLocalization(ResourceStrings.Lookup(39341));
@@ -362,9 +364,9 @@ namespace CS_IFC_Export
                                 // Set component Attributes
                                 FileNameGenerator fileNameGenerator = new FileNameGenerator(oAssembly, sFileMaskString, icount);
                                 sExportFileName = fileNameGenerator.GetExportFileName();
-                                // The file is placed under the directory box text as typed, not
-                                // under the resolved exportPath.
-                                string export_file = System.IO.Path.Combine(textBox_directoy.Text, sExportFileName);
+                                // The file is placed in the resolved export folder, the one that
+                                // was created and is opened after the export.
+                                string export_file = System.IO.Path.Combine(exportPath, sExportFileName);
 
                                 // SKAP_Att_Txt01 carries the full output file path to the
                                 // component. It is set after LoadAttributesFromFile so the loaded
@@ -533,7 +535,7 @@ namespace CS_IFC_Export
                             // Set component Attributes
                             FileNameGeneratorPart fileNameGeneratorPart = new FileNameGeneratorPart(oPart, sFileMaskString, iCount);
                             sExportFileName = fileNameGeneratorPart.GetExportFileName();
-                            var export_file = System.IO.Path.Combine(textBox_directoy.Text, sExportFileName);
+                            var export_file = System.IO.Path.Combine(exportPath, sExportFileName);
 
                             component.SetAttribute("SKAP_Att_Txt01", export_file);
                             component.SetAttribute("prodnr", 0);
