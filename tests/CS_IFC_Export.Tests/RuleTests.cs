@@ -23,11 +23,11 @@ beam;id=1;ASSEMBLY_POS=B<null>1;PART.POS=B<null>1;WEIGHT:d=812.6;COUNT:i=7");
                 : new FileNameGenerator(new Assembly { Identifier = identifier }, mask, 3).GetExportFileName();
 
             Assert.Equal("abc", name("Free text,abcdef,3"));
-            Assert.Equal("abcdef", name("Free text,abcdef,-"));
+            Assert.Equal("abcdef", name("Free text,abcdef,<none>"));
             // NullValuePart is stripped before the cut.
             Assert.Equal("B1", name(part ? "Assembly number,,2" : "Assembly position,,2"));
-            Assert.Equal("813_7", name("Report property,WEIGHT,-;Free text,_,-;Report property,COUNT,-"));
-            Assert.Equal("Acme_2_1.5_", name("User property,CLIENT,-;Free text,_,-;User property,PHASE,-;Free text,_,-;User property,RATIO,-;Free text,_,-;User property,NONE,-"));
+            Assert.Equal("813_7", name("Report property,WEIGHT,<none>;Free text,_,<none>;Report property,COUNT,<none>"));
+            Assert.Equal("Acme_2_1.5_", name("User property,CLIENT,<none>;Free text,_,<none>;User property,PHASE,<none>;Free text,_,<none>;User property,RATIO,<none>;Free text,_,<none>;User property,NONE,<none>"));
         }
 
         [Fact]
