@@ -262,17 +262,21 @@ namespace Tekla.Structures.Model
             {
                 return false;
             }
-            foreach (var list in new[] { new { Names = stringNames, Type = typeof(string) }, new { Names = doubleNames, Type = typeof(double) }, new { Names = integerNames, Type = typeof(int) } })
+            AddProperties<string>(record, stringNames, values);
+            AddProperties<double>(record, doubleNames, values);
+            AddProperties<int>(record, integerNames, values);
+            return true;
+        }
+
+        private static void AddProperties<T>(ModelRecord record, ArrayList names, Hashtable values)
+        {
+            foreach (string name in names)
             {
-                foreach (string name in list.Names)
+                if (record.Properties.TryGetValue(name, out object value) && value is T)
                 {
-                    if (record.Properties.TryGetValue(name, out object value) && value.GetType() == list.Type)
-                    {
-                        values[name] = value;
-                    }
+                    values[name] = value;
                 }
             }
-            return true;
         }
 
         private bool GetProperty<T>(string name, ref T value)
