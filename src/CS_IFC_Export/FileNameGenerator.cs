@@ -126,7 +126,7 @@ namespace CS_IFC_Export
                     modelObject.GetReportProperty("ASSEMBLY.PREFIX_USER_INPUT", ref textOutput);
                     break;
                 case FileNameForm.AssemblyNumber:
-                    modelObject.GetReportProperty("ASSEMBLY_MAIN_PART.PREFIX_USER_INPUT", ref textOutput);
+                    modelObject.GetReportProperty("ASSEMBLY.POS", ref textOutput);
                     break;
                 case FileNameForm.PartNamePartsReportprop:
                     // This property is read from the main part as an integer, so a missing value

@@ -191,10 +191,12 @@ namespace CS_IFC_Export
 
                 Tekla.Structures.Model.UI.ModelObjectSelector modelObjectSelector = new Tekla.Structures.Model.UI.ModelObjectSelector();
 
-                // Fresh lists on every click, so counts from an earlier export never add to this
-                // one.
+                // Fresh lists and result flags on every click, so counts and results from an
+                // earlier export, one that stopped among them, never add to this one.
                 cAssemblyCount = new List<ObjectReference>();
                 cPermutateBarcodeGroup = new List<ObjectReference>();
+                bExcludeExportOK = true;
+                bCSExportOK = false;
 
                 switch (this.comboBox_sorttype.SelectedIndex)
                 {
@@ -271,6 +273,7 @@ namespace CS_IFC_Export
         {
             if (_modelObjectEnumerator.GetSize() > 0)
             {
+                var countedAssemblies = new HashSet<int>();
                 while (_modelObjectEnumerator.MoveNext())
                 {
                     oAssembly = _modelObjectEnumerator.Current as Assembly;
@@ -282,6 +285,12 @@ namespace CS_IFC_Export
                         {
                             oAssembly = cs_net_lib.Model.GetMainAssembly(part.GetAssembly());
                         }
+                    }
+
+                    // An assembly counts once, however many of its parts come with it.
+                    if (oAssembly != null && !countedAssemblies.Add(oAssembly.Identifier.ID))
+                    {
+                        continue;
                     }
 
                     if (oAssembly != null)

@@ -31,16 +31,16 @@ namespace CS_IFC_Export.Tests
             string model = UI.Model(UI.Hall);
             using (Form1 form = UI.Start())
             {
-                UI.SetMask(form, "Project name,,<none>;Free text,_,<none>;Assembly position,,<none>;Free text,_,<none>;Object number,,<none>;Free text,_,<none>;User property,CLIENT,3");
+                UI.SetMask(form, "Project name,,<none>;Free text,_,<none>;Assembly position,,<none>;Free text,_,<none>;Assembly number,,<none>;Free text,_,<none>;Object number,,<none>;Free text,_,<none>;User property,CLIENT,3");
                 UI.Find<ComboBox>(form, "comboBox_sorttype").SelectedIndex = 0;
 
                 Assert.Equal(new[] { "All *.SIF files were exported!" }, UI.Click(form, "button_export"));
                 Assert.Equal("2/2", UI.Find<Label>(form, "label_progress").Text);
             }
-            // Beam 11 counts as assembly 1 and plate 31 as the top assembly 3; the bolt is skipped.
+            // Assembly 1 and its beam 11 count once, plate 31 as the top assembly 3; the bolt is skipped.
             var records = UI.Records(model);
             Assert.Equal(new[] { "1", "3" }, records.Select(r => r["selected"]));
-            Assert.Equal(new[] { "Hall_B1_2_Acm", "Hall_C1_1_Acm" }.Select(n => Path.Combine(model, "SKAP", n)), records.Select(r => r["SKAP_Att_Txt01"]));
+            Assert.Equal(new[] { "Hall_B1_1_2_Acm", "Hall_C1_1_1_Acm" }.Select(n => Path.Combine(model, "SKAP", n)), records.Select(r => r["SKAP_Att_Txt01"]));
             Assert.All(records, r => Assert.Equal(new[] { "CPbimSKAP", "-100000", "SpreadSheet", "0" }, new[] { r["name"], r["number"], r["SKAP_Att_Txt02"], r["prodnr"] }));
             Assert.True(Directory.Exists(Path.Combine(model, "SKAP")));
         }

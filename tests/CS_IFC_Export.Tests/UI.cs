@@ -17,11 +17,11 @@ namespace CS_IFC_Export.Tests
     {
         /// <summary>Two assemblies share B1 and their beams 1001; plate 31 sits in sub-assembly 4 of assembly 3.</summary>
         public const string Hall = @"project;name=Hall;number=P-7;CLIENT=Acme;PHASE:i=2;RATIO:d=1.5
-assembly;id=1;main=11;POS_NUMBER=B1;ASSEMBLY_POS=B1;WEIGHT:d=812.6
+assembly;id=1;main=11;selected;POS_NUMBER=B1;ASSEMBLY_POS=B1;ASSEMBLY.POS=1;WEIGHT:d=812.6
 beam;id=11;assembly=1;selected;PARTPOS=1001;PART.POS=1001;PARTNAME_PARTS:i=5
-assembly;id=2;main=21;selected;POS_NUMBER=B1;ASSEMBLY_POS=B1
+assembly;id=2;main=21;selected;POS_NUMBER=B1;ASSEMBLY_POS=B1;ASSEMBLY.POS=1
 beam;id=21;assembly=2;PARTPOS=1001;PART.POS=1001
-assembly;id=3;main=31;POS_NUMBER=C1;ASSEMBLY_POS=C1
+assembly;id=3;main=31;POS_NUMBER=C1;ASSEMBLY_POS=C1;ASSEMBLY.POS=1
 assembly;id=4;main=31;father=3;POS_NUMBER=S1
 contourplate;id=31;assembly=4;selected;PARTPOS=2001;PART.POS=2001
 bolt;id=40;selected";
