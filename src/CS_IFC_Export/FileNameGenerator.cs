@@ -48,8 +48,7 @@ namespace CS_IFC_Export
         /// </summary>
         public string GetExportFileName()
         {
-            StringBuilder sb = new StringBuilder();
-            StringBuilder newFileName = sb.Clear();
+            StringBuilder newFileName = new StringBuilder();
             if (!string.IsNullOrEmpty(fileNameMaskPartsString))
             {
                 // Every piece must have at least three comma-separated fields; fewer makes the
@@ -86,7 +85,7 @@ namespace CS_IFC_Export
                     }
 
                     string newMaskString = ApplyReplacement(this.assembly, mask, value, maxLength);
-                    sb.Append(newMaskString);
+                    newFileName.Append(newMaskString);
                 }
             }
 

@@ -51,8 +51,7 @@ namespace CS_IFC_Export
         /// </summary>
         public string GetExportFileName()
         {
-            StringBuilder sb = new StringBuilder();
-            StringBuilder newFileName = sb.Clear();
+            StringBuilder newFileName = new StringBuilder();
             if (!string.IsNullOrEmpty(fileNameMaskPartsString))
             {
                 List<string> exportFileNameMaskPieces = fileNameMaskPartsString.Split(';').ToList();
@@ -88,7 +87,7 @@ namespace CS_IFC_Export
                     }
 
                     string newMaskString = ApplyReplacement(this.part, mask, value, maxLength);
-                    sb.Append(newMaskString);
+                    newFileName.Append(newMaskString);
                 }
             }
 

@@ -84,7 +84,7 @@ namespace CS_IFC_Export
                 System.Environment.Exit(-1);
             }
 
-            UIPosition cCoord = new UIPosition(this, true);
+            new UIPosition(this, true);
             new UIHelp(this, m_HelpProvider, m_saveLoadControl, ResourceStrings.Lookup(40257));
             _about_.Text = cs_net_lib.Constants.GetProtectedVersion();
             
@@ -162,8 +162,7 @@ namespace CS_IFC_Export
         private void button_setOutputFileName_Click(object sender, EventArgs e)
         {
             FileNameForm fileNameForm = new FileNameForm(this);
-            FileNameForm fileNameFormShareX = fileNameForm;
-            fileNameFormShareX.FileNameMaskPartsString = GetAttributeListMaskParts();
+            fileNameForm.FileNameMaskPartsString = GetAttributeListMaskParts();
             if (fileNameForm.ShowDialog(Tekla.Structures.TeklaStructures.MainWindow) == DialogResult.OK)
             {
                 SetAttributeValue(this.label_filename, fileNameForm.ExportFileNameMask);
@@ -251,7 +250,6 @@ namespace CS_IFC_Export
         string GetAttributeListMaskParts()
         {
             StringBuilder partsString = new StringBuilder();
-            partsString.Clear();
             for (int i = 0; i < 14; i++)
             {
                 var fieldName = $"checkBoxMaskPartGroupBox_Part{i}";
@@ -343,7 +341,7 @@ namespace CS_IFC_Export
                         var _modelObjectSelector = new Tekla.Structures.Model.UI.ModelObjectSelector();
                         // Selecting the object in the model view comes before inserting the
                         // component, so the component runs on this assembly.
-                        bool select = _modelObjectSelector.Select(_array);
+                        _modelObjectSelector.Select(_array);
 
                         var barcodePosition = string.Empty;
 
@@ -497,20 +495,17 @@ namespace CS_IFC_Export
                 }
                 for (int i = 0; i < cAssemblyCount.Count; i++)
                 {
-                    int iCount = 0;
-                    iCount = cAssemblyCount[i].Revision;
+                    int iCount = cAssemblyCount[i].Revision;
 
                     // The part instance reused below takes its type from the enumerator's last
                     // object. Its Identifier is then replaced with the group's stored identifier,
                     // so the report property and the selection refer to that group's first part.
                     if (_modelObjectEnumerator.Current is Beam)
                     {
-                        oPart = new Beam();
                         oPart = _modelObjectEnumerator.Current as Beam;
                     }
                     if (_modelObjectEnumerator.Current is ContourPlate)
                     {
-                        oPart = new ContourPlate();
                         oPart = _modelObjectEnumerator.Current as ContourPlate;
                     }
 
@@ -522,7 +517,7 @@ namespace CS_IFC_Export
                         _array.Add(oPart);
 
                         var _modelObjectSelector = new Tekla.Structures.Model.UI.ModelObjectSelector();
-                        bool select = _modelObjectSelector.Select(_array);
+                        _modelObjectSelector.Select(_array);
 
                         var barcodePosition = string.Empty;
                         progressBar.Minimum = 0;
@@ -615,8 +610,7 @@ namespace CS_IFC_Export
         private void m_saveLoadControl_AttributesLoaded(object sender, EventArgs e)
         {
             FileNameForm fileNameForm = new FileNameForm(this);
-            FileNameForm fileNameFormShareX = fileNameForm;
-            fileNameFormShareX.FileNameMaskPartsString = GetAttributeListMaskParts();
+            fileNameForm.FileNameMaskPartsString = GetAttributeListMaskParts();
             SetAttributeValue(this.textBox_filenamemask, fileNameForm.FileNameMaskPartsString);
             sFileMaskString = fileNameForm.FileNameMaskPartsString;
             label_filename.Text = fileNameForm.ExportFileNameMask;
