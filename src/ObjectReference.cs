@@ -1,7 +1,7 @@
 using Tekla.Structures;
 
 /// <summary>
-/// Name and Identifier are fixed after construction; only Revision can change, and nothing here
+/// Name and Identifier are fixed after construction; only Count can change, and nothing here
 /// checks its value.
 /// </summary>
 internal class ObjectReference
@@ -10,7 +10,7 @@ internal class ObjectReference
 
 	private Identifier identifier;
 
-	private int revision;
+	private int count;
 
 	public string Name
 	{
@@ -36,22 +36,22 @@ internal class ObjectReference
 		}
 	}
 
-	public int Revision
+	public int Count
 	{
 		get
 		{
-			return this.revision;
+			return this.count;
 		}
 		set
 		{
-			this.revision = value;
+			this.count = value;
 		}
 	}
 
 	public ObjectReference(string name, Identifier identifier)
 	{
-		// Every reference starts at revision 1, never 0.
-		this.Revision = 1;
+		// Every reference starts at a count of 1, never 0.
+		this.Count = 1;
 		this.Name = name;
 		this.Identifier = identifier;
 	}

@@ -232,7 +232,7 @@ namespace CS_IFC_Export
             textBox_directoy.Size = new Size(186, 20);
             textBox_directoy.TabIndex = 10;
             textBox_directoy.Text = "\\SKAP";
-            textBox_directoy.Leave += textBox1_Leave;
+            textBox_directoy.Leave += textBox_directoy_Leave;
             // 
             // label_filename
             // 

@@ -25,7 +25,7 @@ namespace CS_IFC_Export
         private string sFileMaskString = String.Empty;
         private bool bIsItemAttribute = false;
         private ModelObjectEnumerator _modelObjectEnumerator;
-        private CSLocalization cS_CLocalization;
+        private CSLocalization cLocalization;
         private bool bCheckIfComponentDone = false;
         private Assembly oAssembly = null;
         private Part oPart = null;
@@ -33,7 +33,7 @@ namespace CS_IFC_Export
         private bool bCSExportOK = false;
         private bool bExcludeExportOK = true;
         private List<ObjectReference> cAssemblyCount = new List<ObjectReference>();
-        private List<ObjectReference> cPermutateBarcodeGroup = new List<ObjectReference>();
+        private List<ObjectReference> cPartCount = new List<ObjectReference>();
         private static Tekla.Structures.Model.Model model;
         public static Tekla.Structures.Model.Model Model
         {
@@ -68,8 +68,8 @@ namespace CS_IFC_Export
             Model = CurrentModel;
             if (CurrentModel.GetConnectionStatus())
             {
-                cS_CLocalization = new CSLocalization(ResourceStrings.Lookup(39341));
-                cS_CLocalization.Localize(this);
+                cLocalization = new CSLocalization(ResourceStrings.Lookup(39341));
+                cLocalization.Localize(this);
 
                 CloseDialogDelegate = new CloseDialog(CloseMyDialog);
                 TSEvents = new Events();
@@ -193,7 +193,7 @@ namespace CS_IFC_Export
                 // Fresh lists and result flags on every click, so counts and results from an
                 // earlier export, one that stopped among them, never add to this one.
                 cAssemblyCount = new List<ObjectReference>();
-                cPermutateBarcodeGroup = new List<ObjectReference>();
+                cPartCount = new List<ObjectReference>();
                 bExcludeExportOK = true;
                 bCSExportOK = false;
 
@@ -211,12 +211,12 @@ namespace CS_IFC_Export
                         break;
                     case 2:
                         _modelObjectEnumerator = modelObjectSelector.GetSelectedObjects();
-                        GetPart(_modelObjectEnumerator, cPermutateBarcodeGroup, exportPath);
+                        GetPart(_modelObjectEnumerator, cPartCount, exportPath);
                         break;
                     case 3:
                         {
                             _modelObjectEnumerator = CurrentModel.GetModelObjectSelector().GetAllObjects();
-                            GetPart(_modelObjectEnumerator, cPermutateBarcodeGroup, exportPath);
+                            GetPart(_modelObjectEnumerator, cPartCount, exportPath);
                         }
                         break;
                     default:
@@ -264,8 +264,7 @@ namespace CS_IFC_Export
 
         /// <summary>
         /// Groups assemblies by POS_NUMBER. Each group keeps the identifier of the first assembly
-        /// seen, and its Revision field is used here as the count of identical items. One component
-        /// run then exports one file per group.
+        /// seen and counts the identical items. One component run then exports one file per group.
         /// </summary>
         private void GetAssembly(ModelObjectEnumerator _modelObjectEnumerator, List<ObjectReference> cAssemblyCount, string exportPath)
         {
@@ -308,7 +307,7 @@ namespace CS_IFC_Export
                             if (cAssemblyCount[i].Name == barcodePos)
                             {
                                 ObjectReference cNameCount = cAssemblyCount[i];
-                                cNameCount.Revision = cNameCount.Revision + 1;
+                                cNameCount.Count = cNameCount.Count + 1;
                                 bcountBarcodeGroup = true;
                                 break;
                             }
@@ -329,7 +328,7 @@ namespace CS_IFC_Export
                 // it shows i+1 out of the number of distinct positions.
                 for (int i = 0; i < cAssemblyCount.Count; i++)
                 {
-                    int icount = cAssemblyCount[i].Revision;
+                    int icount = cAssemblyCount[i].Count;
                     oAssembly = new Assembly();
                     oAssembly.Identifier = cAssemblyCount[i].Identifier;
 
@@ -385,14 +384,14 @@ namespace CS_IFC_Export
 
                                 bCheckIfSifFile = true;
                                 bCheckIfComponentDone = true;
-                                Operation.DisplayPrompt(cS_CLocalization.GetText("Exporting..."));
+                                Operation.DisplayPrompt(cLocalization.GetText("Exporting..."));
 
                                 bExcludeExportOK = false;
                             }
                         }
                         else
                         {
-                            MessageBox.Show(cS_CLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(cLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             bCheckIfSifFile = false;
                             bCheckIfComponentDone = false;
                             break;
@@ -414,37 +413,37 @@ namespace CS_IFC_Export
                 // state.
                 if (bCheckIfComponentDone && !bExcludeExportOK)
                 {
-                    MessageBox.Show(cS_CLocalization.GetText("All *.SIF files were exported!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK);
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("All *.SIF files were exported!"));
+                    MessageBox.Show(cLocalization.GetText("All *.SIF files were exported!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK);
+                    Operation.DisplayPrompt(cLocalization.GetText("All *.SIF files were exported!"));
                     bExcludeExportOK = true;
                     return;
                 }
 
                 if (!bCheckIfComponentDone && bIsItemAttribute)
                 {
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"));
+                    Operation.DisplayPrompt(cLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"));
                     return;
                 }
 
                 if (bExcludeExportOK)
                 {
-                    MessageBox.Show(cS_CLocalization.GetText("Select main part or main assembly!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("Select main part or main assembly!"));
+                    MessageBox.Show(cLocalization.GetText("Select main part or main assembly!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Operation.DisplayPrompt(cLocalization.GetText("Select main part or main assembly!"));
                 }
             }
             else
             {
-                MessageBox.Show(cS_CLocalization.GetText("No part or assembly found!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(cLocalization.GetText("No part or assembly found!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 bCheckIfSifFile = false;
             }
         }
 
         /// <summary>
         /// Same flow as GetAssembly, but for single parts. Only beams and contour plates are
-        /// grouped, by PARTPOS, and Revision is used as the count of identical parts. Any other
+        /// grouped, by PARTPOS, and each group counts its identical parts. Any other
         /// object type is skipped.
         /// </summary>
-        private void GetPart(ModelObjectEnumerator _modelObjectEnumerator, List<ObjectReference> cAssemblyCount, string exportPath)
+        private void GetPart(ModelObjectEnumerator _modelObjectEnumerator, List<ObjectReference> cPartCount, string exportPath)
         {
             if (_modelObjectEnumerator.GetSize() > 0)
             {
@@ -469,12 +468,12 @@ namespace CS_IFC_Export
                         oPart.GetReportProperty("PARTPOS", ref barcodePos);
 
                         var bcountBarcodeGroup = false;
-                        for (int i = 0; i < cAssemblyCount.Count; i++)
+                        for (int i = 0; i < cPartCount.Count; i++)
                         {
-                            if (cAssemblyCount[i].Name == barcodePos)
+                            if (cPartCount[i].Name == barcodePos)
                             {
-                                ObjectReference cNameCount = cAssemblyCount[i];
-                                cNameCount.Revision = cNameCount.Revision + 1;
+                                ObjectReference cNameCount = cPartCount[i];
+                                cNameCount.Count = cNameCount.Count + 1;
                                 bcountBarcodeGroup = true;
                                 break;
                             }
@@ -482,7 +481,7 @@ namespace CS_IFC_Export
 
                         if (!bcountBarcodeGroup)
                         {
-                            cAssemblyCount.Add(new ObjectReference(barcodePos, oPart.Identifier));
+                            cPartCount.Add(new ObjectReference(barcodePos, oPart.Identifier));
                         }
                         bCSExportOK = true;
                         bExcludeExportOK = false;
@@ -493,9 +492,9 @@ namespace CS_IFC_Export
                         bCSExportOK = false;
                     }
                 }
-                for (int i = 0; i < cAssemblyCount.Count; i++)
+                for (int i = 0; i < cPartCount.Count; i++)
                 {
-                    int iCount = cAssemblyCount[i].Revision;
+                    int iCount = cPartCount[i].Count;
 
                     // The part instance reused below takes its type from the enumerator's last
                     // object. Its Identifier is then replaced with the group's stored identifier,
@@ -509,7 +508,7 @@ namespace CS_IFC_Export
                         oPart = _modelObjectEnumerator.Current as ContourPlate;
                     }
 
-                    oPart.Identifier = cAssemblyCount[i].Identifier;
+                    oPart.Identifier = cPartCount[i].Identifier;
 
                     if (oPart != null)
                     {
@@ -521,9 +520,9 @@ namespace CS_IFC_Export
 
                         var barcodePosition = string.Empty;
                         progressBar.Minimum = 0;
-                        progressBar.Maximum = cAssemblyCount.Count;
+                        progressBar.Maximum = cPartCount.Count;
                         progressBar.Value = i + 1;
-                        label_progress.Text = $"{i + 1}/{cAssemblyCount.Count}";
+                        label_progress.Text = $"{i + 1}/{cPartCount.Count}";
                         oPart.GetReportProperty("PARTPOS", ref barcodePosition);
 
                         // As for assemblies, the whole loop stops at the first position containing
@@ -549,14 +548,14 @@ namespace CS_IFC_Export
                             bCheckIfSifFile = true;
                             bCheckIfComponentDone = true;
 
-                            Operation.DisplayPrompt(cS_CLocalization.GetText("Exporting..."));
+                            Operation.DisplayPrompt(cLocalization.GetText("Exporting..."));
                             
                             bExcludeExportOK = false;
 
                         }
                         else
                         {
-                            MessageBox.Show(cS_CLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(cLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             bCheckIfSifFile = false;
                             bCheckIfComponentDone = false;
                             break;
@@ -573,31 +572,31 @@ namespace CS_IFC_Export
                 }
                 if (bCheckIfComponentDone && !bExcludeExportOK)
                 {
-                    MessageBox.Show(cS_CLocalization.GetText("All *.SIF files were exported!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK);
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("All *.SIF files were exported!"));
+                    MessageBox.Show(cLocalization.GetText("All *.SIF files were exported!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK);
+                    Operation.DisplayPrompt(cLocalization.GetText("All *.SIF files were exported!"));
                     bExcludeExportOK = true;
                     return;
                 }
                 if (!bCheckIfComponentDone && bCSExportOK)
                 {
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"));
+                    Operation.DisplayPrompt(cLocalization.GetText("No POS_NUMBER was found\nCheck the picture!"));
                     return;
                 }
                 // This branch is reached only when no beam or contour plate was grouped.
                 if (bExcludeExportOK)
                 {
-                    MessageBox.Show(cS_CLocalization.GetText("Select main part!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    Operation.DisplayPrompt(cS_CLocalization.GetText("Select main part or main assembly!"));
+                    MessageBox.Show(cLocalization.GetText("Select main part!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Operation.DisplayPrompt(cLocalization.GetText("Select main part or main assembly!"));
                 }
             }
             else
             {
-                MessageBox.Show(cS_CLocalization.GetText("No part or assembly found!"), cS_CLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(cLocalization.GetText("No part or assembly found!"), cLocalization.GetText("Export to SKAP files"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 bCheckIfSifFile = false;
             }
         }
 
-        private void textBox1_Leave(object sender, EventArgs e)
+        private void textBox_directoy_Leave(object sender, EventArgs e)
         {
             sExportDirectory = this.textBox_directoy.Text;
         }
