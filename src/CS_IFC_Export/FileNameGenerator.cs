@@ -16,10 +16,10 @@ namespace CS_IFC_Export
     public class FileNameGenerator
     {
         /// <summary>
-        /// Used when a piece has no length choice or no digits can be found; it equals
-        /// Int16.MaxValue, so in practice it means no truncation.
+        /// Used when a piece has no length choice or no digits can be found; in practice it means
+        /// no truncation.
         /// </summary>
-        private const int DefaultMaxLength = 32767;
+        private const int DefaultMaxLength = Int16.MaxValue;
 
         private Tekla.Structures.Model.Assembly assembly = null;
         private int counter;

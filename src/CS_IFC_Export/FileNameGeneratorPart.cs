@@ -19,7 +19,7 @@ namespace CS_IFC_Export
         /// Used when a piece has no length choice or no digits; it is large enough to leave values
         /// uncut.
         /// </summary>
-        private const int DefaultMaxLength = 32767;
+        private const int DefaultMaxLength = Int16.MaxValue;
 
         private int counter;
         private Tekla.Structures.Model.Part part = null;

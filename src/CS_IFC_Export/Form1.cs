@@ -250,7 +250,7 @@ namespace CS_IFC_Export
         string GetAttributeListMaskParts()
         {
             StringBuilder partsString = new StringBuilder();
-            for (int i = 0; i < 14; i++)
+            for (int i = 0; i < FileNameForm.PartCount; i++)
             {
                 var fieldName = $"checkBoxMaskPartGroupBox_Part{i}";
                 var fields = this.Controls.Find(fieldName, true);
